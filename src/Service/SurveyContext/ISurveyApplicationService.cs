@@ -90,7 +90,8 @@ namespace VallaLio.Business.Survey.Service.SurveyContext
         /// <param name="surveyConsumerDtoList"> information about List Consumer and Survey </param>
         [OperationContract]
         [FaultContract(typeof(BusinessRulesFaultDetail))]
-        ICollection<SurveyConsumerDto> AddListSurveyConsumer(ICollection<SurveyConsumerDto> surveyConsumerDtoList);
+        ICollection<SurveyConsumerContext.SurveyConsumerDto> AddListSurveyConsumer(
+            ICollection<SurveyConsumerContext.SurveyConsumerDto> surveyConsumerDtoList);
 
         /// <summary>
         ///     Get Survey Response Detail by Id
