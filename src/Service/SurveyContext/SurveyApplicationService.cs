@@ -98,7 +98,6 @@ namespace VallaLio.Business.Survey.Service.SurveyContext
                 {
                     option.Id = keepIds && option.Id != 0 ? option.Id : NextId();
                     option.SurveyQuestionId = question.Id;
-                    option.SurveyQuestion = null;
                 }
             }
             return survey;
